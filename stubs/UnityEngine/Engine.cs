@@ -176,7 +176,10 @@ namespace UnityEngine
                     BoxCollider a = colliders[i], b = colliders[j];
                     Vector3 pa = a.transform.position, pb = b.transform.position, d = pa - pb;
                     var depth = new Vector3((a.size.x + b.size.x) / 2 - Math.Abs(d.x), (a.size.y + b.size.y) / 2 - Math.Abs(d.y), (a.size.z + b.size.z) / 2 - Math.Abs(d.z));
-                    if (depth.x <= 0 || depth.y <= 0 || depth.z <= 0 || !now.Add((a, b)) || touching.Contains((a, b)))
+                    if (depth.x <= 0 || depth.y <= 0 || depth.z <= 0)
+                        continue;
+                    now.Add((a, b));
+                    if (touching.Contains((a, b)))
                         continue;
                     var point = new Vector3(Middle(pa.x, a.size.x, pb.x, b.size.x), Middle(pa.y, a.size.y, pb.y, b.size.y), Middle(pa.z, a.size.z, pb.z, b.size.z));
                     // The normal points from b to a along the axis of least overlap.
