@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        const float Rad = MathF.PI / 180;
+        internal const float Rad = MathF.PI / 180;
 
         public float x, y, z, w;
 

@@ -154,7 +154,7 @@ namespace UnityEngine
         public void LookAt(Transform target)
         {
             var d = target.position - position;
-            rotation = Quaternion.Euler(-MathF.Asin(d.y / MathF.Sqrt(d.sqrMagnitude)) * 180 / MathF.PI, MathF.Atan2(d.x, d.z) * 180 / MathF.PI, 0);
+            rotation = Quaternion.Euler(-MathF.Asin(d.y / MathF.Sqrt(d.sqrMagnitude)) / Quaternion.Rad, MathF.Atan2(d.x, d.z) / Quaternion.Rad, 0);
         }
     }
 
