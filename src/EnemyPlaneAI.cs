@@ -69,7 +69,7 @@ public   virtual  void shoot()
 {
 Debug.Log("enemy is firing bullets");
 // Each pass spawns one bullet at each gun, aimed at the player.
-for (int i = 0; i <= numberOfBullectRounds; i++)
+for (int i = 0; i < numberOfBullectRounds; i++)
 {
 GameObject tempBullet = (GameObject) Instantiate(bullet);
 tempBullet.transform.position = leftGunPosition.position;

@@ -123,7 +123,7 @@ public class JobTests
         Assert.InRange(enemy.position.y, 1.54f, 1.61f);
         Assert.Equal(352, enemy.rotation.eulerAngles.z, 2);
         Assert.Equal(183, enemy.rotation.eulerAngles.y, 1);
-        Assert.Equal(8, All("EnemyBullet").Length);
+        Assert.Equal(4, All("EnemyBullet").Length);
         Play("tilt 1 428");
         Assert.False(enemy == null);
         Play("tilt 1 5");
