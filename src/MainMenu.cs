@@ -22,11 +22,10 @@ public   virtual  void OnGUI()
 {
 // Start Game sets displayLoading, and the next OnGUI pass shows the loading screen and loads scene
 // 1.
-var IsLoading = true;
 GUI.skin = s1;
 // The logo covers the whole screen behind the buttons.
 GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), logoTex, ScaleMode.StretchToFill, true);
-if (displayLoading == IsLoading)
+if (displayLoading)
 {
 if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), "Loading Game..."))
 {

@@ -53,9 +53,8 @@ displayRestart = true;
 
 public   virtual  void OnGUI() 
 {
-bool guard = true;
 GUI.skin = s1;
-if (displayRestart == guard)
+if (displayRestart)
 {
 // The top half of the screen replays the current scene and the bottom half returns to the menu.
 if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height / 2), "Replay Game"))

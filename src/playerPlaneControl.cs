@@ -69,7 +69,6 @@ lowPassValue = Input.acceleration.y;
 
 public   virtual  void Update() 
 {
-var mouse = true;
 // Other scripts read this static, so it must be set before they use it.
 playerTransform = transform;
 if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A))
@@ -92,7 +91,7 @@ if (Input.GetKey(KeyCode.DownArrow))
 movementUp -= 0.01f;
 }
 
-if (isMouse == mouse)
+if (isMouse)
 {
 movement = (Input.mousePosition.x / Screen.width) - 0.5f;
 }
@@ -127,7 +126,6 @@ shoot();
 
 public   virtual  void shoot() 
 {
-var mobilePresent = true;
 bool leftPress = false;
 bool rightPress = false;
 // Only the last touch counts. The right half fires guns and the left half fires a missile.
@@ -145,7 +143,7 @@ leftPress = true;
 }
 
 }
-if (Input.GetKey(KeyCode.Space) || rightPress == mobilePresent || Input.GetMouseButton(0))
+if (Input.GetKey(KeyCode.Space) || rightPress || Input.GetMouseButton(0))
 {
 if (! shootaudio.isPlaying)
 {
@@ -173,7 +171,7 @@ else
 shootaudio.Pause();
 }
 
-if (Input.GetKey(KeyCode.W) || Input.GetMouseButton(1) || leftPress == mobilePresent)
+if (Input.GetKey(KeyCode.W) || Input.GetMouseButton(1) || leftPress)
 {
 // Holding the button fires one missile. The cooldown counts down only while the button is
 // released.

@@ -46,8 +46,7 @@ transform.Rotate(0, 0, 90);
 
 public   virtual  GameObject FindClosestEnemy() 
 {
-GameObject[] gos = null;
-gos = GameObject.FindGameObjectsWithTag("enemy");
+GameObject[] gos = GameObject.FindGameObjectsWithTag("enemy");
 GameObject closest = null;
 float distance = Mathf.Infinity;
 // Distance is measured from 1.5 units ahead, which favours enemies in front.

@@ -35,9 +35,8 @@ transform.position = position;
 // Past z = -45, the tile wraps back to z = 35 and turns 180 to 199 degrees to vary the view.
 if (transform.position.z < - 45)
 {
-int tempZLimit = 35;
 position = transform.position;
-position.z = tempZLimit;
+position.z = 35;
 transform.position = position;
 transform.Rotate(0, Random.Range(180, 200), 0);
 }
