@@ -38,14 +38,14 @@ else
 {
 // Buttons sit a quarter of the width from the left and 1/2.5 of the height down. For example,
 // 800x600 gives x = 200, y = 240.
-int buttonYBasepoint = (int)(Screen.width / 4f);
-int buttonXBasepoint = (int)(Screen.height / 2.5f);
-if (GUI.Button(new Rect(buttonYBasepoint, buttonXBasepoint + 60, 200, 60), "Start Game"))
+int buttonXBasepoint = (int)(Screen.width / 4f);
+int buttonYBasepoint = (int)(Screen.height / 2.5f);
+if (GUI.Button(new Rect(buttonXBasepoint, buttonYBasepoint + 60, 200, 60), "Start Game"))
 {
 displayLoading = true;
 }
 
-if (GUI.Button(new Rect(buttonYBasepoint, buttonXBasepoint + 120, 200, 60), "Exit"))
+if (GUI.Button(new Rect(buttonXBasepoint, buttonYBasepoint + 120, 200, 60), "Exit"))
 {
 Application.Quit();
 }
