@@ -10,7 +10,7 @@ public class cameraScript : MonoBehaviour
 /// </summary>
 public  static int shakeAmount;
 
-private  Vector3 orignalPosition;
+private  Vector3 originalPosition;
 
 public  float speed;
 
@@ -24,7 +24,7 @@ speed = 0.01f;
 public   virtual  void Start() 
 {
 // This is the rest pose restored after a shake. animateCamera stops at this z.
-orignalPosition = new Vector3(0, 1.668984f, - 12.3f);
+originalPosition = new Vector3(0, 1.668984f, - 12.3f);
 shakeAmount = 0;
 if (guiContainer == null)
 {
@@ -41,9 +41,9 @@ if (transform.position.z > - 12.3f)
 return;
 }
 
-float newYPos = transform.position.z + speed;
+float newZPos = transform.position.z + speed;
 Vector3 position = transform.position;
-position.z = newYPos;
+position.z = newZPos;
 transform.position = position;
 }
 
@@ -64,7 +64,7 @@ else
 // Snap back only after the approach animation has finished, so the approach is not cut short.
 if (transform.position.z >= - 12.3f)
 {
-transform.position = orignalPosition;
+transform.position = originalPosition;
 guiContainer.transform.position = Vector3.zero;
 }
 

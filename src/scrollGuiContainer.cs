@@ -13,9 +13,9 @@ public   virtual  void Start()
 {
 // Starts 1 to 2 units up. Integer Range(-1, 1) gives -1 or 0, so x is either -value or 0.
 float value = Random.Range(1f, 2f);
-float initalpoint = value * Random.Range(- 1, 1);
+float initialPoint = value * Random.Range(- 1, 1);
 Vector3 position = transform.position;
-position.x = initalpoint;
+position.x = initialPoint;
 transform.position = position;
 position = transform.position;
 position.y = value;
