@@ -129,9 +129,9 @@ public   virtual  void shoot()
 bool leftPress = false;
 bool rightPress = false;
 // Only the last touch counts. The right half fires guns and the left half fires a missile.
-foreach (var ua in Input.touches)
+foreach (var touch in Input.touches)
 {
-if (ua.position.x > Screen.width / 2)
+if (touch.position.x > Screen.width / 2)
 {
 leftPress = false;
 rightPress = true;

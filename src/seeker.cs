@@ -51,14 +51,14 @@ GameObject closest = null;
 float distance = Mathf.Infinity;
 // Distance is measured from 1.5 units ahead, which favours enemies in front.
 Vector3 position = transform.position + new Vector3(0, 0, 1.5f);
-foreach (var ua in gos)
+foreach (var enemy in gos)
 {
-var diff = ua.transform.position - position;
+var diff = enemy.transform.position - position;
 // Squared distance is enough to compare, so the square root is skipped.
 var curDistance = diff.sqrMagnitude;
 if (curDistance < distance)
 {
-closest = ua;
+closest = enemy;
 distance = curDistance;
 }
 
