@@ -96,7 +96,7 @@ Instantiate(shockwave, transform.position, transform.rotation);
 }
 
 // Every death, the player's included, adds to the destroyed count.
-score.a++;
+score.destroyed++;
 cameraScript.shakeAmount = 20;
 }
 

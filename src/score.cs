@@ -7,7 +7,7 @@ public class score : MonoBehaviour
 /// <summary>
 /// The destroyed count is static and is reset when the scene starts.
 /// </summary>
-public  static int a;
+public  static int destroyed;
 
 public score()
 {
@@ -15,12 +15,12 @@ public score()
 
 public   virtual  void Start() 
 {
-a = 0;
+destroyed = 0;
 }
 
 public   virtual  void update() 
 {
-guiText.text = "  Destroyed :: " + a;
+guiText.text = "  Destroyed :: " + destroyed;
 }
 
 public   virtual  void Main() 

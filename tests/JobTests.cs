@@ -153,7 +153,7 @@ public class JobTests
     public void DeathExplodesCountsAndShakes()
     {
         Die();
-        Assert.Equal(1, score.a);
+        Assert.Equal(1, score.destroyed);
         Assert.Equal(20, cameraScript.shakeAmount);
         Assert.Contains(Engine.objects, g => g.name == "explosion");
         Assert.Contains(Engine.objects, g => g.name == "shockwave");
@@ -282,7 +282,7 @@ public class JobTests
         Assert.True(enemy == null);
         Play("10");
         Assert.True(Player == null);
-        Assert.Equal(1, score.a);
+        Assert.Equal(1, score.destroyed);
     }
 
     [Theory]
