@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Vector3 = UnityEngine.Vector3;
 
 [Serializable]
 public class seeker : MonoBehaviour
