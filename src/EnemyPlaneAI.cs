@@ -71,14 +71,14 @@ Debug.Log("enemy is firing bullets");
 // Each pass spawns one bullet at each gun, aimed at the player.
 for (int i = 0; i < numberOfBullectRounds; i++)
 {
-GameObject tempBullet = (GameObject) Instantiate(bullet);
-tempBullet.transform.position = leftGunPosition.position;
-tempBullet.transform.rotation = transform.rotation;
-GameObject tempBullet2 = (GameObject) Instantiate(bullet);
-tempBullet2.transform.position = rightGunPosition.position;
-tempBullet2.transform.rotation = transform.rotation;
-tempBullet2.transform.LookAt(playerPlaneControl.playerTransform);
-tempBullet.transform.LookAt(playerPlaneControl.playerTransform);
+GameObject leftBullet = (GameObject) Instantiate(bullet);
+leftBullet.transform.position = leftGunPosition.position;
+leftBullet.transform.rotation = transform.rotation;
+GameObject rightBullet = (GameObject) Instantiate(bullet);
+rightBullet.transform.position = rightGunPosition.position;
+rightBullet.transform.rotation = transform.rotation;
+rightBullet.transform.LookAt(playerPlaneControl.playerTransform);
+leftBullet.transform.LookAt(playerPlaneControl.playerTransform);
 }
 
 }
