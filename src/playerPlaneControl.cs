@@ -117,9 +117,9 @@ Quaternion rotation = transform.rotation;
 rotation.z = newZrotation;
 transform.rotation = rotation;
 // The camera gets a tenth of the plane's roll, in the opposite direction.
-float zrota = transform.rotation.z * - 0.1f;
+float cameraZRotation = transform.rotation.z * - 0.1f;
 Quaternion cameraRotation = Camera.main.transform.rotation;
-cameraRotation.z = zrota;
+cameraRotation.z = cameraZRotation;
 Camera.main.transform.rotation = cameraRotation;
 shoot();
 }
